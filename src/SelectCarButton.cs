@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Linq;
+
+public class SelectCarButton : MonoBehaviour {
+
+    public int carIndex;
+    public UILabel stars;
+
+    void OnEnable()
+    {
+        if (Application.isPlaying && SingletonBehaviour<GameManager>.instance.everythingSet)
+        {
+            // Shows the summed stars for this boat out of 30; skipped until GameManager has loaded
+            // its data.
+            stars.text = SingletonBehaviour<GameManager>.instance.levelStars[carIndex].Sum() + "/30";
+        }
+    }
+
+	void OnPress (bool pressed) {
+        if (pressed)
+        {
+            SingletonBehaviour<GameManager>.instance.selectedCar = carIndex;
+            SingletonBehaviour<GUIController>.instance.EnterChooseMode();
+        }
+	}
+}
