@@ -1,0 +1,25 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine stand-in, empty PlayerPrefs and a new GUI, with the
+/// example's scenes, the given scene loaded and its first frame run.</summary>
+public abstract class GameTest
+{
+    protected GameTest(int scene = 0)
+    {
+        Engine.Reset();
+        typeof(GUIController).GetField("menuCreated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Scenes.Register();
+        Engine.Load(scene);
+        Engine.Frame();
+    }
+
+    protected static GUIController Gui { get { return GUIController.instance; } }
+    protected static GameManager Manager { get { return GameManager.instance; } }
+    protected static void Run(params string[] commands) { foreach (string command in commands) Host.Run(command); }
+    protected static GameObject Find(string name) { return Engine.Objects().Find(g => g.name == name); }
+    protected static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
+}
