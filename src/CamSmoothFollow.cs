@@ -133,9 +133,8 @@ public class CamSmoothFollow : MonoBehaviour
         {
             transform.position += Vector3.up * Time.deltaTime * 2 - Vector3.forward * Time.deltaTime * 2;
             
-            // Rotation is about the world origin, so the orbit circles the origin rather than the
-            // target.
-            transform.position = Quaternion.Euler(0, Time.deltaTime * 1.5f, 0) * transform.position;
+            // The orbit circles the target.
+            transform.position = target.position + Quaternion.Euler(0, Time.deltaTime * 1.5f, 0) * (transform.position - target.position);
             transform.LookAt(target);
         }
         else if (landingCamera)

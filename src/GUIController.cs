@@ -186,14 +186,16 @@ public class GUIController : SingletonBehaviour<GUIController> {
 	}
 
 	/// <summary>
-	/// The first visit goes through the steering setup; after that it goes straight to level
-	/// selection.
+	/// The first visit goes through the steering setup; after that it shows the game-mode panel.
 	/// </summary>
 	public void EnterChooseMode()
 	{
 		if(PlayerPrefs.GetInt("setSteering") == 1)//steering already set
 		{
-			EnterLevels();
+			DisableAll();
+			currentMenu = panelChooseMode;
+			panelChooseMode.SetActive(true);
+			AnimateShow(panelChooseMode);
 		}
 		else
 		{
@@ -495,19 +497,16 @@ public class GUIController : SingletonBehaviour<GUIController> {
 			currentMenu = panelSummary;
 
 			summaryScore.text = SingletonBehaviour<GameManager>.instance.levelScores[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel].ToString();
-			// The format "00:00" applied to a number only pads its digits and does not convert
-			// seconds into minutes. The time label below does that conversion by hand, for example
-			// 125 s gives "02:05".
-			summaryBestTime.text = SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel].ToString("00:00");
+			// Seconds are written as minutes and seconds, for example 125 s gives "02:05".
+			summaryBestTime.text = ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
 			summaryTime.text = ((int)SingletonBehaviour<Timer>.instance.guiTime/60).ToString("00") + ":" + ((int)SingletonBehaviour<Timer>.instance.guiTime%60).ToString("00");
 			summaryTargetTime.text = ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
 			summaryLevelNumber.text = "MISSION " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1);
 			
-			// Stars are only ever switched off here, starting from index score. Stars that were
-			// hidden on an earlier summary stay hidden until the scene reloads.
-			for(int i=SingletonBehaviour<Timer>.instance.score; i < summaryStars.Length; i++)
+			// Star i is shown when the score is greater than i, and hidden otherwise.
+			for(int i=0; i < summaryStars.Length; i++)
 			{
-				summaryStars[i].enabled = false;
+				summaryStars[i].enabled = i < SingletonBehaviour<Timer>.instance.score;
 			}
 			AnimateShow(panelSummary);
 		}
@@ -528,7 +527,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		Time.timeScale = 0;
 
 		currentMenu = panelSummaryFailed;
-		summaryFailedBestTime.text = SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel].ToString("00:00");
+		summaryFailedBestTime.text = ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
 		summaryFailedTargetTime.text = ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
 		summaryFailedLevelNumber.text = "MISSION " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1);
 		
@@ -623,8 +622,8 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		// A count of -1 means unlimited protections, and so does a bought protection.
 		protectionsFromGameModeLabel.text = (SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode == -1 || SingletonBehaviour<GameManager>.instance.crashProtectionBought)?"unlimited" : SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode.ToString();
 		panelGame.SetActive(false);
-		// This goes straight to game over, so the continue panel is never shown here.
-		CancelContinue();
+		panelContinue.SetActive(true);
+		AnimateShow(panelContinue);
 	}
 	
 
@@ -665,16 +664,16 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	void ShowBuyProtections()
 	{	
-		// The callback runs whether the purchase succeeds or fails. ShowContinue then ends the
-		// game, and this happens before the product is granted.
+		// The callback runs whether the purchase succeeds or fails; a bought protection is granted
+		// before the continue panel shows again, so its label counts it.
 		IAP.purchaseNonconsumableProduct(PluginsConfiguration.shopProductsIOS[PluginsConfiguration.ShopItems.protection],
 		                                 delegate(bool succes){ 
 			DisableAll();
-			ShowContinue();
 			if(succes)
 			{
 				SingletonBehaviour<ShopController>.instance.ConsumeProduct(PluginsConfiguration.ShopItems.protection);				
 			}
+			ShowContinue();
 		}
 
 		);

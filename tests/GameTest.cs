@@ -19,6 +19,8 @@ public abstract class GameTest
 
     protected static GUIController Gui { get { return GUIController.instance; } }
     protected static GameManager Manager { get { return GameManager.instance; } }
+    protected static BoatControl Boat { get { return BoatManager.instance.currentBoat; } }
+    protected static void Frames(int count) { Host.Frames(count); }
     protected static void Run(params string[] commands) { foreach (string command in commands) Host.Run(command); }
     protected static GameObject Find(string name) { return Engine.Objects().Find(g => g.name == name); }
     protected static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
