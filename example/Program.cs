@@ -71,6 +71,8 @@ public static class Host
         BoatControl boat = boats.currentBoat;
         Debug.Log("boat: " + boat.transform.position + ", heading " + boat.transform.eulerAngles.y.ToString("0") + ", speed " + boat.currentSpeed.ToString("0.00"));
         Debug.Log("camera: " + Camera.main.transform.position + ", facing " + Camera.main.transform.forward);
+        Debug.Log("checkpoints shown: " + string.Join(", ", GameObject.FindGameObjectsWithTag("CheckPoint").Select(g => g.name))
+            + (boats.canPark ? "; parking open, centre " + (Object.FindObjectOfType(typeof(ParkingArea)) != null && ((ParkingArea)Object.FindObjectOfType(typeof(ParkingArea))).parkingAreaCenter.gameObject.activeSelf ? "shown" : "hidden") : ""));
         Debug.Log("timer: " + Timer.instance.guiTime.ToString("0.00") + " s");
         foreach (HudElementController element in Engine.Objects().Select(g => g.GetComponent<HudElementController>()).Where(e => e != null))
             Debug.Log("hud: " + element.name + " on screen at " + Camera.main.WorldToScreenPoint(element.transform.position));

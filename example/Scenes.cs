@@ -215,7 +215,7 @@ public static class Scenes
         boats.boats = new[] { Boat(0), Boat(1), Boat(2) };
 
         Box("Water", 0, -5, 0, new Vector3(500, 10, 500), 4).AddComponent<FloatableWater>();
-        int checkpoints = 2 + (level + 1) / 4;
+        int checkpoints = 2 + (level + 3) / 4;
         for (int i = 1; i <= checkpoints; i++) Box("CP" + i.ToString("00"), 0, 0, 10 * i, new Vector3(8, 6, 1), 0, "CheckPoint", true);
         float parkingZ = 10 * checkpoints + 12;
         GameObject parking = Box("ParkingArea", 0, 0, parkingZ, new Vector3(12, 6, 12), 0, "ParkingArea", true);

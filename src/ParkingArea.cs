@@ -7,7 +7,7 @@ using UnityEngine;
 public class ParkingArea : MonoBehaviour {
 
     public Transform parkingAreaCenter;
-    public float tolerance = 5;
+    public float tolerance = 8;
 
     void OnTriggerStay(Collider other)
     {
