@@ -102,7 +102,7 @@ public static class Scenes
         GameObject root = Obj("GUI");
         gui = root.AddComponent<GUIController>();
         gui.uiRoot = root.AddComponent<UIRoot>();
-        gui.loadingScreenSprite = Engine.Prefab(Obj("LoadingScreen"));
+        gui.loadingScreenSprite = Engine.Prefab(Obj("loadingScreenSprite"));
         gui.failSplash = Obj("failSplash", root);
         gui.failSplash.AddComponent<Animator>();
         gui.landingInfo = Obj("landingInfo", root);

@@ -241,8 +241,6 @@ namespace UnityEngine
     public struct Bounds
     {
         public Vector3 min, max;
-        public Vector3 center { get { return (min + max) * 0.5f; } }
-        public Vector3 size { get { return max - min; } }
 
         public bool Intersects(Bounds o)
         {

@@ -48,12 +48,6 @@ namespace UnityEngine
             go.transform.root.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            Transform t = ((GameObject)original).transform;
-            return Instantiate(original, t.position, t.rotation);
-        }
-
         /// <summary>Copies the hierarchy; references inside it are pointed at the copy.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -134,7 +128,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get { return (Transform)components[0]; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             objectName = name;
@@ -283,7 +276,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public float mass = 1, drag, angularDrag = 0.05f;
-        public bool useGravity = true;
         public Vector3 velocity, angularVelocity, centerOfMass;
         public RigidbodyInterpolation interpolation;
         Vector3 force, torque;
@@ -30,7 +29,7 @@ namespace UnityEngine
             Vector3 inertia = new Vector3(s.y * s.y + s.z * s.z, s.x * s.x + s.z * s.z, s.x * s.x + s.y * s.y) * (mass / 12);
             Quaternion r = transform.rotation;
             Vector3 t = Quaternion.Inverse(r) * torque;
-            velocity = (velocity + (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt) * Mathf.Clamp01(1 - drag * dt);
+            velocity = (velocity + (force / mass + Physics.gravity) * dt) * Mathf.Clamp01(1 - drag * dt);
             angularVelocity = (angularVelocity + r * new Vector3(t.x / inertia.x, t.y / inertia.y, t.z / inertia.z) * dt) * Mathf.Clamp01(1 - angularDrag * dt);
             transform.position += velocity * dt;
             float w = angularVelocity.magnitude;
@@ -178,15 +177,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1, pitch = 1;
-        public bool mute, loop, isPlaying;
-        public void Play() { isPlaying = true; }
+        public bool mute, loop;
+        public void Play() { }
     }
 
     public class ParticleSystem : Component
     {
         public float emissionRate, startSpeed;
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Material { }
