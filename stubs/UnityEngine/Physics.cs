@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum RigidbodyInterpolation { None, Interpolate }
 
     public class Rigidbody : Component
     {
@@ -75,13 +75,11 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -142,7 +140,7 @@ namespace UnityEngine
             {
                 float d = c.bounds.Enter(ray);
                 if ((layerMask & (1 << c.gameObject.layer)) != 0 && d >= 0 && d <= maxDistance && d < hit.distance)
-                    hit = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d };
+                    hit = new RaycastHit { collider = c, distance = d };
             }
             return hit.collider != null;
         }
@@ -197,10 +195,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public string state;
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public void Play(string stateName) { state = stateName; }
+        public void SetBool(string name, bool value) { }
+        public void Play(string stateName) { }
     }
 
     /// <summary>Moves straight toward its destination on the water plane at its speed, facing the way.</summary>
