@@ -54,7 +54,7 @@ public class BoatControl : MonoBehaviour {
     void Start () {
         if (rigidbody)
         {
-            Destroy(rigidbody);
+            DestroyImmediate(rigidbody);
         }
         
         gameObject.AddComponent<Rigidbody>();

@@ -22,6 +22,7 @@ public class CrocodileBehaviour : MonoBehaviour {
     private Vector3 position;
     private Transform player;
     private bool bitten;
+    private bool biting;
 
 	void Awake () {
         agent = GetComponent<NavMeshAgent>();
@@ -79,8 +80,9 @@ public class CrocodileBehaviour : MonoBehaviour {
 
     IEnumerator OnTriggerEnter(Collider other)
     {
-        if (other.transform.root == player)
+        if (other.transform.root == player && !biting)
         {
+            biting = true;
             agent.angularSpeed = 2000;
             agent.acceleration = agent.acceleration * 6;
             Debug.Log("Biting");
