@@ -39,9 +39,9 @@ public class BoatControl : MonoBehaviour {
     {
         audio.volume = 0;
 
-        if (SingletonBehaviour<BoatManager>.instance.currentBoat == null)
+        if (BoatManager.instance.currentBoat == null)
         {
-            SingletonBehaviour<BoatManager>.instance.currentBoat = this;
+            BoatManager.instance.currentBoat = this;
         }
 
         landingStrip.SetActive(false);
@@ -66,7 +66,7 @@ public class BoatControl : MonoBehaviour {
         rigidbody.centerOfMass = new Vector3(centerOfMass.localPosition.x, cogY, centerOfMass.localPosition.z);
         rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 
-        audio.mute = SingletonBehaviour<GameManager>.instance.settings.muteFX;
+        audio.mute = GameManager.instance.settings.muteFX;
         audio.loop = true;
         audio.Play();
 
@@ -83,7 +83,7 @@ public class BoatControl : MonoBehaviour {
 
     public void SoundOn()
     {
-        audio.mute = SingletonBehaviour<GameManager>.instance.settings.muteFX;
+        audio.mute = GameManager.instance.settings.muteFX;
     }
 
     void FixedUpdate()
@@ -92,12 +92,12 @@ public class BoatControl : MonoBehaviour {
         // out of water the boat gets no buoyancy, thrust or drag.
         if (waterSurface == null) return;
 
-		motor = Mathf.Clamp(SingletonBehaviour<TouchSteering>.instance.motorValue, -1, +1);
+		motor = Mathf.Clamp(TouchSteering.instance.motorValue, -1, +1);
         // This condition is true for every speed except exactly 3, so steering input is read on
         // nearly every step.
         if (motor != 0 || (currentSpeed > 3 || currentSpeed < 3))
         {
-			steer = Mathf.Clamp(SingletonBehaviour<TouchSteering>.instance.steerValue, -1, +1);
+			steer = Mathf.Clamp(TouchSteering.instance.steerValue, -1, +1);
         }
 
         var surface = waterSurface.collider.bounds.max.y + waterLevelOffset;
@@ -198,7 +198,7 @@ public class BoatControl : MonoBehaviour {
     {
         if (other.tag == "CheckPoint")
         {
-            if (SingletonBehaviour<BoatManager>.instance.TryToCheckPoint(other.transform))
+            if (BoatManager.instance.TryToCheckPoint(other.transform))
             {
                 other.gameObject.SetActive(false);
             }
@@ -210,14 +210,14 @@ public class BoatControl : MonoBehaviour {
         // While a landing is prepared, hits against buildings are ignored.
         if (dead) return;
 
-        if (SingletonBehaviour<AirPlaneManager>.instance.landingPrepared) return;
+        if (AirPlaneManager.instance.landingPrepared) return;
 
         // Layers 10 and 11 are the building and railing layers; other collisions never count.
         if (collision.gameObject.layer == 10 || //building layer
             collision.gameObject.layer == 11) //railings
         {
             //hitCount
-            if (!SingletonBehaviour<GameManager>.instance.settings.muteFX)
+            if (!GameManager.instance.settings.muteFX)
             {
                 crashSound.Play();
             }
@@ -228,9 +228,9 @@ public class BoatControl : MonoBehaviour {
             if (hitCount >= 2)
             {
                 dead = true;
-                if (SingletonBehaviour<GameManager>.instance.selectedMode != GameManager.GameModes.baby)
+                if (GameManager.instance.selectedMode != GameManager.GameModes.baby)
                 {
-                    SingletonBehaviour<GUIController>.instance.ShowContinue();
+                    GUIController.instance.ShowContinue();
                     // dead is cleared straight after showing the continue screen, and hitCount is
                     // not reset, so every later hit shows it again.
                     dead = false;

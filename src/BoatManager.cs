@@ -31,8 +31,8 @@ public class BoatManager : SingletonBehaviour<BoatManager> {
             temporaryVector = spawnArea.position;
             // The prefab's own y is added so the boat spawns at its designed height above the
             // spawn area.
-            temporaryVector.y += boats[SingletonBehaviour<GameManager>.instance.selectedCar].transform.position.y;
-            GameObject newBoat = Instantiate(boats[SingletonBehaviour<GameManager>.instance.selectedCar], temporaryVector, spawnArea.rotation) as GameObject;
+            temporaryVector.y += boats[GameManager.instance.selectedCar].transform.position.y;
+            GameObject newBoat = Instantiate(boats[GameManager.instance.selectedCar], temporaryVector, spawnArea.rotation) as GameObject;
             currentBoat = newBoat.GetComponent<BoatControl>();
         }
 

@@ -153,7 +153,7 @@ public class CamSmoothFollow : MonoBehaviour
                 transform.position = Vector3.Slerp(transform.position, target.position - target.right * 4 + Vector3.up * 5 - target.forward, Time.deltaTime * 2);
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.position - transform.position, target.up), Time.deltaTime * 3);
 
-                if (SingletonBehaviour<AirPlaneManager>.instance.landingPreparedForClick)
+                if (AirPlaneManager.instance.landingPreparedForClick)
                 {
                     foreach (Touch touch in Input.touches)
                     {
@@ -168,13 +168,13 @@ public class CamSmoothFollow : MonoBehaviour
                                     // Score is 1 at the strip centre, falling to 0 at 2.5 units
                                     // away and negative beyond; missing the indicator but hitting
                                     // something scores 0.
-                                    SingletonBehaviour<AirPlaneManager>.instance.SpawnPlane((2.5f - Vector3.Distance(landingHit.collider.transform.position, SingletonBehaviour<BoatManager>.instance.currentBoat.landingStripCenter.position)) / 2.5f);
+                                    AirPlaneManager.instance.SpawnPlane((2.5f - Vector3.Distance(landingHit.collider.transform.position, BoatManager.instance.currentBoat.landingStripCenter.position)) / 2.5f);
                                     planeMode = true;
                                     planeOffset = 0.5f;
                                 }
                                 else
                                 {
-                                    SingletonBehaviour<AirPlaneManager>.instance.SpawnPlane(0);
+                                    AirPlaneManager.instance.SpawnPlane(0);
                                     planeMode = true;
                                     planeOffset = 0.5f;
                                 }
@@ -210,7 +210,7 @@ public class CamSmoothFollow : MonoBehaviour
                 }
                 else
                 {
-                    this.wantedRotationAngle = SingletonBehaviour<TouchSteering>.instance.cameraRotation;
+                    this.wantedRotationAngle = TouchSteering.instance.cameraRotation;
                 }
 
                 float currentHeight = transform.position.y;

@@ -14,10 +14,10 @@ public class CameraButtons : MonoBehaviour {
         switch (button)
         {
             case CameraButtonTypes.turnLeft:
-                SingletonBehaviour<TouchSteering>.instance.TurnCameraLeft(pressed);
+                TouchSteering.instance.TurnCameraLeft(pressed);
                 break;
             case CameraButtonTypes.turnRight:
-                SingletonBehaviour<TouchSteering>.instance.TurnCameraRight(pressed);
+                TouchSteering.instance.TurnCameraRight(pressed);
                 break;
         }
 
@@ -26,16 +26,16 @@ public class CameraButtons : MonoBehaviour {
             switch (button)
             {
                 case CameraButtonTypes.center:
-                    SingletonBehaviour<TouchSteering>.instance.TopCamera();
+                    TouchSteering.instance.TopCamera();
                     break;
                 case CameraButtonTypes.front:
-                    SingletonBehaviour<TouchSteering>.instance.CarFrontCamera();
+                    TouchSteering.instance.CarFrontCamera();
                     break;
                 case CameraButtonTypes.auto:
-                    SingletonBehaviour<TouchSteering>.instance.TurnCameraAuto();
+                    TouchSteering.instance.TurnCameraAuto();
                     break;
                 case CameraButtonTypes.zoom:
-                    SingletonBehaviour<TouchSteering>.instance.ToggleCameraZoom();
+                    TouchSteering.instance.ToggleCameraZoom();
                     break;
             }
         }

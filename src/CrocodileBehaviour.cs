@@ -41,7 +41,7 @@ public class CrocodileBehaviour : MonoBehaviour {
 
     void Start()
     {
-        player = SingletonBehaviour<BoatManager>.instance.currentBoat.transform;
+        player = BoatManager.instance.currentBoat.transform;
     }
 	
 	void Update () {
@@ -95,7 +95,7 @@ public class CrocodileBehaviour : MonoBehaviour {
             agent.SetDestination(player.position);
             yield return new WaitForSeconds(0.5f);
             // The half second lets the bite play before the continue screen shows.
-            SingletonBehaviour<GUIController>.instance.ShowContinue();
+            GUIController.instance.ShowContinue();
         }
     }
 }

@@ -82,7 +82,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		{
 			menuCreated = true;
 			DontDestroyOnLoad(gameObject);
-			SingletonBehaviour<GUIController>._instance = this;
+			_instance = this;
 		}
 		else
 		{
@@ -128,12 +128,12 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		}
 		);
 
-		if(SingletonBehaviour<GameManager>.instance.inGame)
+		if(GameManager.instance.inGame)
 		{
 			panelGame.SetActive(true);
 			DisableProgressBar();
 			ShowLevel();
-			timer = SingletonBehaviour<Timer>.instance;
+			timer = Timer.instance;
 		}
 		else
 			EnterChooseRide();
@@ -141,7 +141,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	void DisableAll()
 	{
-		SingletonBehaviour<GameManager>.instance.hideBanner();
+		GameManager.instance.hideBanner();
 		panelChooseMode.SetActive(false);
 		panelChooseRide.SetActive(false);
 		panelLevels.SetActive(false);
@@ -209,7 +209,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		DisableAll();
 
 		currentMenu = panelChooseRide;
-		SingletonBehaviour<GameManager>.instance.showAds(GameManager.AdsPos.MainMenu);
+		GameManager.instance.showAds(GameManager.AdsPos.MainMenu);
 		panelChooseRide.SetActive(true);
 
 		AnimateShow(panelChooseRide);
@@ -262,10 +262,10 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void EnterLevels()
 	{
-		if(SingletonBehaviour<GameManager>.instance.inGame && multiplayerGame)
+		if(GameManager.instance.inGame && multiplayerGame)
 			return;
 		DisableAll();
-		SingletonBehaviour<GameManager>.instance.showBanner();
+		GameManager.instance.showBanner();
 		PrepareLevelSelection();
 		panelLevels.SetActive(true);
 		currentMenu = panelLevels;
@@ -276,9 +276,9 @@ public class GUIController : SingletonBehaviour<GUIController> {
 	{
 		DisableAll();
 
-		if(SingletonBehaviour<GameManager>.instance.inGame)
+		if(GameManager.instance.inGame)
 		{
-			if(!SingletonBehaviour<GameManager>.instance.gameEnded)
+			if(!GameManager.instance.gameEnded)
 			{
 				currentMenu = panelPause;
 				panelPause.SetActive(true);
@@ -286,7 +286,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 			}
 			else
 			{
-				if(SingletonBehaviour<GameManager>.instance.win)
+				if(GameManager.instance.win)
 				{
 					currentMenu = panelSummary;
 					panelSummary.SetActive(true);
@@ -332,9 +332,9 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		int level = levels.IndexOf(levels.FirstOrDefault((i)=>i.parent == selected ));
 
 
-		if(SingletonBehaviour<GameManager>.instance.levelsUnlocked[SingletonBehaviour<GameManager>.instance.selectedCar][level] == 1)
+		if(GameManager.instance.levelsUnlocked[GameManager.instance.selectedCar][level] == 1)
 		{
-			SingletonBehaviour<GameManager>.instance.currentLevel = level;
+			GameManager.instance.currentLevel = level;
 
 			// Scene indices are shifted by one from level indices; scene 0 is the main menu.
 			Loader.levelToLoad = level + 1;
@@ -361,19 +361,19 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		int level;
 
 		// On the last level, this reloads the same level instead of moving past the end.
-		if(SingletonBehaviour<GameManager>.instance.currentLevel < SingletonBehaviour<GameManager>.instance.levels -1)
+		if(GameManager.instance.currentLevel < GameManager.instance.levels -1)
 		{
-			level = SingletonBehaviour<GameManager>.instance.currentLevel + 1;
+			level = GameManager.instance.currentLevel + 1;
 		}
 		else
 		{
-			level = SingletonBehaviour<GameManager>.instance.currentLevel;
+			level = GameManager.instance.currentLevel;
 		}
 
 		// If that level is locked, nothing happens.
-		if(SingletonBehaviour<GameManager>.instance.levelsUnlocked[SingletonBehaviour<GameManager>.instance.selectedCar][level] == 1)
+		if(GameManager.instance.levelsUnlocked[GameManager.instance.selectedCar][level] == 1)
 		{
-			SingletonBehaviour<GameManager>.instance.currentLevel = level;
+			GameManager.instance.currentLevel = level;
 			
 			Loader.levelToLoad = level + 1;
 			Instantiate(loadingScreenSprite, new Vector3(0.5f,0.5f,0),Quaternion.identity);
@@ -395,7 +395,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 			{
 				DisableAll();
 				EnterLevels();
-				SingletonBehaviour<ShopController>.instance.ConsumeProduct(PluginsConfiguration.ShopItems.unlockLevel);
+				ShopController.instance.ConsumeProduct(PluginsConfiguration.ShopItems.unlockLevel);
 
 			}
 		}
@@ -414,15 +414,15 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		for(int i=0;i<levels.Count;i++)
 		{
 			// Locked tiles keep their old score and star sprites; only the lock is shown.
-			if(SingletonBehaviour<GameManager>.instance.levelsUnlocked[SingletonBehaviour<GameManager>.instance.selectedCar][i] == 1)
+			if(GameManager.instance.levelsUnlocked[GameManager.instance.selectedCar][i] == 1)
 			{
 				levels[i].lockSprite.SetActive(false);
-				levels[i].score.text = SingletonBehaviour<GameManager>.instance.levelScores[SingletonBehaviour<GameManager>.instance.selectedCar][i].ToString();
+				levels[i].score.text = GameManager.instance.levelScores[GameManager.instance.selectedCar][i].ToString();
 				for(int j=0; j<levels[i].stars.Count; j++)
 				{
 					// Star j is lit when the stored star count is greater than j, so a count of 2
 					// lights stars 0 and 1.
-					if(SingletonBehaviour<GameManager>.instance.levelStars[SingletonBehaviour<GameManager>.instance.selectedCar][i] > j)
+					if(GameManager.instance.levelStars[GameManager.instance.selectedCar][i] > j)
 						levels[i].stars[j].enabled = true;
 					else
 						levels[i].stars[j].enabled = false;
@@ -437,7 +437,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void Pause()
 	{
-		SingletonBehaviour<GameManager>.instance.Pause();
+		GameManager.instance.Pause();
 		currentMenu = panelPause;
 		panelGame.SetActive(false);
 		panelPause.SetActive(true);
@@ -446,7 +446,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void Resume()
 	{
-		SingletonBehaviour<GameManager>.instance.Resume();
+		GameManager.instance.Resume();
 		panelPause.SetActive(false);
 
 		panelGame.SetActive(true);
@@ -477,17 +477,17 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void Retry()
 	{
-		if(SingletonBehaviour<GameManager>.instance.inGame && multiplayerGame)
+		if(GameManager.instance.inGame && multiplayerGame)
 			return;
 		DisableAll();
-		Loader.levelToLoad = SingletonBehaviour<GameManager>.instance.currentLevel+1;
+		Loader.levelToLoad = GameManager.instance.currentLevel+1;
 		Application.LoadLevel("loading");
 	}
 
 	public void GameOver(bool win)
 	{
 		DisableAll();
-		SingletonBehaviour<GameManager>.instance.showBanner();
+		GameManager.instance.showBanner();
 		if(multiplayerGame)
 		{
 		}
@@ -496,17 +496,17 @@ public class GUIController : SingletonBehaviour<GUIController> {
 			panelSummary.SetActive(true);
 			currentMenu = panelSummary;
 
-			summaryScore.text = SingletonBehaviour<GameManager>.instance.levelScores[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel].ToString();
+			summaryScore.text = GameManager.instance.levelScores[GameManager.instance.selectedCar][GameManager.instance.currentLevel].ToString();
 			// Seconds are written as minutes and seconds, for example 125 s gives "02:05".
-			summaryBestTime.text = ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
-			summaryTime.text = ((int)SingletonBehaviour<Timer>.instance.guiTime/60).ToString("00") + ":" + ((int)SingletonBehaviour<Timer>.instance.guiTime%60).ToString("00");
-			summaryTargetTime.text = ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
-			summaryLevelNumber.text = "MISSION " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1);
+			summaryBestTime.text = ((int)GameManager.instance.levelTimes[GameManager.instance.selectedCar][GameManager.instance.currentLevel]/60).ToString("00") + ":" + ((int)GameManager.instance.levelTimes[GameManager.instance.selectedCar][GameManager.instance.currentLevel]%60).ToString("00");
+			summaryTime.text = ((int)Timer.instance.guiTime/60).ToString("00") + ":" + ((int)Timer.instance.guiTime%60).ToString("00");
+			summaryTargetTime.text = ((int)GameManager.instance.targetTimes[GameManager.instance.currentLevel]/60).ToString("00") + ":" + ((int)GameManager.instance.targetTimes[GameManager.instance.currentLevel]%60).ToString("00");
+			summaryLevelNumber.text = "MISSION " + (GameManager.instance.currentLevel + 1);
 			
 			// Star i is shown when the score is greater than i, and hidden otherwise.
 			for(int i=0; i < summaryStars.Length; i++)
 			{
-				summaryStars[i].enabled = i < SingletonBehaviour<Timer>.instance.score;
+				summaryStars[i].enabled = i < Timer.instance.score;
 			}
 			AnimateShow(panelSummary);
 		}
@@ -527,9 +527,9 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		Time.timeScale = 0;
 
 		currentMenu = panelSummaryFailed;
-		summaryFailedBestTime.text = ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.levelTimes[SingletonBehaviour<GameManager>.instance.selectedCar][SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
-		summaryFailedTargetTime.text = ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]/60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel]%60).ToString("00");
-		summaryFailedLevelNumber.text = "MISSION " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1);
+		summaryFailedBestTime.text = ((int)GameManager.instance.levelTimes[GameManager.instance.selectedCar][GameManager.instance.currentLevel]/60).ToString("00") + ":" + ((int)GameManager.instance.levelTimes[GameManager.instance.selectedCar][GameManager.instance.currentLevel]%60).ToString("00");
+		summaryFailedTargetTime.text = ((int)GameManager.instance.targetTimes[GameManager.instance.currentLevel]/60).ToString("00") + ":" + ((int)GameManager.instance.targetTimes[GameManager.instance.currentLevel]%60).ToString("00");
+		summaryFailedLevelNumber.text = "MISSION " + (GameManager.instance.currentLevel + 1);
 		
 		panelSummaryFailed.SetActive(true);
 		AnimateShow(panelSummaryFailed);
@@ -539,8 +539,8 @@ public class GUIController : SingletonBehaviour<GUIController> {
 	void ShowLevel()
 	{
 		bigLevel.transform.parent.gameObject.SetActive(true);
-		smallLevel.text = "LEVEL " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1).ToString("00");
-		bigLevel.text = "LEVEL " + (SingletonBehaviour<GameManager>.instance.currentLevel + 1).ToString("00");
+		smallLevel.text = "LEVEL " + (GameManager.instance.currentLevel + 1).ToString("00");
+		bigLevel.text = "LEVEL " + (GameManager.instance.currentLevel + 1).ToString("00");
 		// The big banner hides after 2.4 s of scaled time, so a pause delays it.
 		Invoke("DelayedLevelHide", 2.4f);
 	}
@@ -558,7 +558,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 		{
 			panelGame.SetActive(true);
 			ShowLevel();
-			timer = SingletonBehaviour<Timer>.instance;
+			timer = Timer.instance;
 			timer.Reset();
 			DisableProgressBar();
 			failSplash.SetActive(false);
@@ -571,7 +571,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void RestorePruchases()
 	{
-		SingletonBehaviour<ShopController>.instance.RestorePurchases();
+		ShopController.instance.RestorePurchases();
 	}
 
 	public void VideoNotAvailable(bool continueAd = false)
@@ -602,7 +602,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void ShowMoreGames()
 	{
-		SingletonBehaviour<GameManager>.instance.showAds(GameManager.AdsPos.FreeGames);
+		GameManager.instance.showAds(GameManager.AdsPos.FreeGames);
 	}
 
 	public void SharingReplay()
@@ -618,9 +618,9 @@ public class GUIController : SingletonBehaviour<GUIController> {
 	public void ShowContinue()
 	{
 		Time.timeScale = 0;
-		SingletonBehaviour<BoatManager>.instance.currentBoat.SoundOff();
+		BoatManager.instance.currentBoat.SoundOff();
 		// A count of -1 means unlimited protections, and so does a bought protection.
-		protectionsFromGameModeLabel.text = (SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode == -1 || SingletonBehaviour<GameManager>.instance.crashProtectionBought)?"unlimited" : SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode.ToString();
+		protectionsFromGameModeLabel.text = (GameManager.instance.crashProtectionsFromMode == -1 || GameManager.instance.crashProtectionBought)?"unlimited" : GameManager.instance.crashProtectionsFromMode.ToString();
 		panelGame.SetActive(false);
 		panelContinue.SetActive(true);
 		AnimateShow(panelContinue);
@@ -629,29 +629,29 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void CancelContinue()
 	{
-		SingletonBehaviour<GameManager>.instance.GameOver(false);
+		GameManager.instance.GameOver(false);
 	}
 
 	public void MoreGamesParking()
 	{
-		SingletonBehaviour<GameManager>.instance.showAds(GameManager.AdsPos.FreeGames);
+		GameManager.instance.showAds(GameManager.AdsPos.FreeGames);
 	}
 
 	public void UseContinue()
 	{
 		// Baby mode always continues for free. Otherwise the per-mode count is used up first and
 		// stored per mode, and after that a bought protection is used.
-		if(SingletonBehaviour<GameManager>.instance.selectedMode == GameManager.GameModes.baby)
+		if(GameManager.instance.selectedMode == GameManager.GameModes.baby)
 		{
 			ResumeFromContinue();
 		}
-		else if(SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode > 0)
+		else if(GameManager.instance.crashProtectionsFromMode > 0)
 		{
-			SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode --;
-			PlayerPrefs.SetInt("ProtectionFromMode"+SingletonBehaviour<GameManager>.instance.selectedMode, SingletonBehaviour<GameManager>.instance.crashProtectionsFromMode);
+			GameManager.instance.crashProtectionsFromMode --;
+			PlayerPrefs.SetInt("ProtectionFromMode"+GameManager.instance.selectedMode, GameManager.instance.crashProtectionsFromMode);
 			ResumeFromContinue();
 		}
-		else if(SingletonBehaviour<GameManager>.instance.crashProtectionBought)
+		else if(GameManager.instance.crashProtectionBought)
 		{
 			ResumeFromContinue();
 		}
@@ -671,7 +671,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
 			DisableAll();
 			if(succes)
 			{
-				SingletonBehaviour<ShopController>.instance.ConsumeProduct(PluginsConfiguration.ShopItems.protection);				
+				ShopController.instance.ConsumeProduct(PluginsConfiguration.ShopItems.protection);				
 			}
 			ShowContinue();
 		}
@@ -694,9 +694,9 @@ public class GUIController : SingletonBehaviour<GUIController> {
 	{
 		// The boat is stopped and the gas reset so the run does not resume at the speed it crashed
 		// with.
-		SingletonBehaviour<BoatManager>.instance.currentBoat.Stop();
-		SingletonBehaviour<BoatManager>.instance.currentBoat.SoundOn();
-		SingletonBehaviour<TouchSteering>.instance.gasValue = 0;
+		BoatManager.instance.currentBoat.Stop();
+		BoatManager.instance.currentBoat.SoundOn();
+		TouchSteering.instance.gasValue = 0;
 		Time.timeScale = 1;
 		panelContinue.SetActive(false);
 		panelBuyContinue.SetActive(false);
@@ -754,11 +754,11 @@ public class GUIController : SingletonBehaviour<GUIController> {
 
 	public void SwitchToLandingMode()
 	{
-		if(SingletonBehaviour<AirPlaneManager>.instance.canLand)
+		if(AirPlaneManager.instance.canLand)
 		{
 			panelGame.SetActive(false);
 			landingInfo.SetActive(true);
-			SingletonBehaviour<AirPlaneManager>.instance.PrepareLandingStrip();
+			AirPlaneManager.instance.PrepareLandingStrip();
 		}
 	}
 

@@ -8,19 +8,19 @@ public class SelectCarButton : MonoBehaviour {
 
     void OnEnable()
     {
-        if (Application.isPlaying && SingletonBehaviour<GameManager>.instance.everythingSet)
+        if (Application.isPlaying && GameManager.instance.everythingSet)
         {
             // Shows the summed stars for this boat out of 30; skipped until GameManager has loaded
             // its data.
-            stars.text = SingletonBehaviour<GameManager>.instance.levelStars[carIndex].Sum() + "/30";
+            stars.text = GameManager.instance.levelStars[carIndex].Sum() + "/30";
         }
     }
 
 	void OnPress (bool pressed) {
         if (pressed)
         {
-            SingletonBehaviour<GameManager>.instance.selectedCar = carIndex;
-            SingletonBehaviour<GUIController>.instance.EnterChooseMode();
+            GameManager.instance.selectedCar = carIndex;
+            GUIController.instance.EnterChooseMode();
         }
 	}
 }

@@ -7,10 +7,10 @@ public class SelectModeButton : MonoBehaviour {
 	void OnPress (bool pressed) {
         if (pressed)
         {
-            if (SingletonBehaviour<GameManager>.instance.IsModeUnlocked(mode))
+            if (GameManager.instance.IsModeUnlocked(mode))
             {
-                SingletonBehaviour<GameManager>.instance.selectedMode = mode;
-                SingletonBehaviour<GUIController>.instance.EnterLevels();
+                GameManager.instance.selectedMode = mode;
+                GUIController.instance.EnterLevels();
             }
             else
             {
@@ -45,7 +45,7 @@ public class SelectModeButton : MonoBehaviour {
         // A failed or cancelled purchase leaves the mode locked and nothing else changes.
         if (succeded)
         {
-            SingletonBehaviour<GameManager>.instance.UnlockMode(mode);
+            GameManager.instance.UnlockMode(mode);
         }
     }
 }

@@ -28,7 +28,7 @@ public class SettingsButtons : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		if(Application.isPlaying && SingletonBehaviour<GameManager>.instance != null)
+		if(Application.isPlaying && GameManager.instance != null)
 		{
 			UpdateButtonSprite();
 		}
@@ -43,7 +43,7 @@ public class SettingsButtons : MonoBehaviour {
 		switch(button)
 		{
 		case SettingsButtonTypes.wheel:
-			if( SingletonBehaviour<GameManager>.instance.settings.wheelSteering == true)
+			if( GameManager.instance.settings.wheelSteering == true)
 			{
 				buttonSprite.enabled = true; 
 			}
@@ -53,7 +53,7 @@ public class SettingsButtons : MonoBehaviour {
 			}
 			break;
 		case SettingsButtonTypes.buttons:
-			if( SingletonBehaviour<GameManager>.instance.settings.buttonSteering == true)
+			if( GameManager.instance.settings.buttonSteering == true)
 			{
 				buttonSprite.enabled = true;
 			}
@@ -63,7 +63,7 @@ public class SettingsButtons : MonoBehaviour {
 			}
 			break;
 		case SettingsButtonTypes.tilt:
-			if( SingletonBehaviour<GameManager>.instance.settings.tiltSteering == true)
+			if( GameManager.instance.settings.tiltSteering == true)
 			{
 				buttonSprite.enabled = true;
 			}
@@ -73,7 +73,7 @@ public class SettingsButtons : MonoBehaviour {
 			}
 			break;
 		case SettingsButtonTypes.music:
-			if( SingletonBehaviour<GameManager>.instance.settings.muteMusic == true)
+			if( GameManager.instance.settings.muteMusic == true)
 			{
 				buttonSprite.enabled = false;
 			}
@@ -83,7 +83,7 @@ public class SettingsButtons : MonoBehaviour {
 			}
 			break;
 		case SettingsButtonTypes.sfx:
-			if( SingletonBehaviour<GameManager>.instance.settings.muteFX == true)
+			if( GameManager.instance.settings.muteFX == true)
 			{
 				buttonSprite.enabled = false;
 			}
@@ -93,7 +93,7 @@ public class SettingsButtons : MonoBehaviour {
 			}
 			break;
 		case SettingsButtonTypes.rightHanded:
-			if( SingletonBehaviour<GameManager>.instance.settings.rightHanded == false)
+			if( GameManager.instance.settings.rightHanded == false)
 			{
 				buttonSprite.enabled = false;
 			}
@@ -104,7 +104,7 @@ public class SettingsButtons : MonoBehaviour {
 			break;
 		// Left-handed has no flag of its own and is read as rightHanded being false.
 		case SettingsButtonTypes.leftHanded:
-			if( SingletonBehaviour<GameManager>.instance.settings.rightHanded == true)
+			if( GameManager.instance.settings.rightHanded == true)
 			{
 				buttonSprite.enabled = false;
 			}
@@ -156,25 +156,25 @@ public class SettingsButtons : MonoBehaviour {
 	/// </summary>
 	void WheelSteering()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.wheelSteering = true;
-		SingletonBehaviour<GameManager>.instance.settings.buttonSteering = false;
-		SingletonBehaviour<GameManager>.instance.settings.tiltSteering = false;
+		GameManager.instance.settings.wheelSteering = true;
+		GameManager.instance.settings.buttonSteering = false;
+		GameManager.instance.settings.tiltSteering = false;
 		UpdateButtonSprite();
 		DisableTwinSprites();
 	}
 	void ButtonsSteering()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.wheelSteering = false;
-		SingletonBehaviour<GameManager>.instance.settings.buttonSteering = true;
-		SingletonBehaviour<GameManager>.instance.settings.tiltSteering = false;
+		GameManager.instance.settings.wheelSteering = false;
+		GameManager.instance.settings.buttonSteering = true;
+		GameManager.instance.settings.tiltSteering = false;
 		UpdateButtonSprite();
 		DisableTwinSprites();
 	}
 	void TiltSteering()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.wheelSteering = false;
-		SingletonBehaviour<GameManager>.instance.settings.buttonSteering = false;
-		SingletonBehaviour<GameManager>.instance.settings.tiltSteering = true;
+		GameManager.instance.settings.wheelSteering = false;
+		GameManager.instance.settings.buttonSteering = false;
+		GameManager.instance.settings.tiltSteering = true;
 		UpdateButtonSprite();
 		DisableTwinSprites();
 	}
@@ -183,34 +183,34 @@ public class SettingsButtons : MonoBehaviour {
 	/// </summary>
 	void Music()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.muteMusic = !SingletonBehaviour<GameManager>.instance.settings.muteMusic;
+		GameManager.instance.settings.muteMusic = !GameManager.instance.settings.muteMusic;
 		UpdateButtonSprite();
-		SingletonBehaviour<GameManager>.instance.MusicToggle();
+		GameManager.instance.MusicToggle();
 	}
 	void Sfx()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.muteFX = !SingletonBehaviour<GameManager>.instance.settings.muteFX;
+		GameManager.instance.settings.muteFX = !GameManager.instance.settings.muteFX;
 		UpdateButtonSprite();
 	}
 	void RightHanded()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.rightHanded = true;
+		GameManager.instance.settings.rightHanded = true;
 		UpdateButtonSprite();
 		DisableTwinSprites();
 		// The touch layout is only switched during play; outside play only the setting is stored.
-		if(SingletonBehaviour<GameManager>.instance.inGame)
+		if(GameManager.instance.inGame)
 		{
-			SingletonBehaviour<TouchSteering>.instance.ChangeToRightHanded();
+			TouchSteering.instance.ChangeToRightHanded();
 		}
 	}
 	void LeftHanded()
 	{
-		SingletonBehaviour<GameManager>.instance.settings.rightHanded = false;
+		GameManager.instance.settings.rightHanded = false;
 		UpdateButtonSprite();
 		DisableTwinSprites();
-		if(SingletonBehaviour<GameManager>.instance.inGame)
+		if(GameManager.instance.inGame)
 		{
-			SingletonBehaviour<TouchSteering>.instance.ChangeToLeftHanded();
+			TouchSteering.instance.ChangeToLeftHanded();
 		}
 	}
 

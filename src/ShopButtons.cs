@@ -28,7 +28,7 @@ public class ShopButtons : MonoBehaviour {
 	{
 		if(succeded)
 		{
-			SingletonBehaviour<ShopController>.instance.ConsumeProduct(product);
+			ShopController.instance.ConsumeProduct(product);
 
 		}
 	}
