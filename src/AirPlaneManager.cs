@@ -62,7 +62,6 @@ public class AirPlaneManager : SingletonBehaviour<AirPlaneManager> {
         boat.transform.FindChild("LandingStrip").gameObject.SetActive(false);
         spawned = true;
 
-        var boatTransform = boat.transform;
         var start = boat.landingStripCenter;
         // Approach starts 80 behind, 40 to the left and 7 above the strip centre, then narrows to
         // 40 behind, 4 left and 4 up, all in the strip's own axes.
@@ -81,16 +80,14 @@ public class AirPlaneManager : SingletonBehaviour<AirPlaneManager> {
         totalNodes = nodes * 2 + 3;
         var aircraft = Instantiate(airPlanePrefab, startPosition, Quaternion.LookRotation(middlePosition - startPosition)) as GameObject;
         // Zero accuracy counts as a miss here, even though the end point used the 0.4 drop.
-        aircraft.GetComponent<AirPlaneBehaviour>().shouldLand = accuracy > 0F ? true : false;
+        aircraft.GetComponent<AirPlaneBehaviour>().shouldLand = accuracy > 0F;
     }
 
     void OnDrawGizmos() {
         if(Application.isPlaying && path != null) {
             Gizmos.color = Color.red;
-            var nodeCount = 0;
             foreach(Vector3 point in path) {
                 Gizmos.DrawWireSphere(point, 0.5F);
-                nodeCount++;
             }
         }
     }

@@ -103,9 +103,9 @@ public class BoatControl : MonoBehaviour {
         var surface = waterSurface.collider.bounds.max.y + waterLevelOffset;
 
 		var dif = transform.position.y - surface;
-		// k is the submerged fraction, 0..1. With size.y 3, a position 0.5 below the surface gives
+		// The submerged fraction, 0..1. With size.y 3, a position 0.5 below the surface gives
 		// (0.5+1.5)/3 ≈ 0.67; 1.5 above gives 0.
-		var k = Mathf.Clamp01((-dif + 0.5f * size.y) / size.y);
+		var submergedFraction = Mathf.Clamp01((-dif + 0.5f * size.y) / size.y);
 
         // Position of center of buoyancy relative to the position of our object
         Vector3 floatingPointPosition = transform.TransformPoint(-new Vector3(transform.right.y * size.x * 0.5f, 0, transform.forward.y * size.z * 0.5f));
@@ -115,20 +115,17 @@ public class BoatControl : MonoBehaviour {
         floatingPointPosition.z += (waterSurface.waveYMotion1) * Mathf.Sin(waterSurface.waveFreq1 * Time.time) + (waterSurface.waveYMotion2) * Mathf.Sin(waterSurface.waveFreq2 * Time.time) + (waterSurface.waveYMotion3) * Mathf.Sin(waterSurface.waveFreq3 * Time.time);
 
 		//add buoyancy
-		rigidbody.AddForceAtPosition(-volume * k * Physics.gravity, floatingPointPosition);
+		rigidbody.AddForceAtPosition(-volume * submergedFraction * Physics.gravity, floatingPointPosition);
 
         //apply engine force
-		Vector3 propellerPosition = new Vector3(0, -1, -4);
-        Vector3 _propellerPosition = transform.TransformPoint(propellerPosition);
+		Vector3 propellerPosition = transform.TransformPoint(new Vector3(0, -1, -4));
 
     	float angleRadians =  steer * propellerTurningAngle * Mathf.Deg2Rad;
 		// Thrust is forward turned by steer * propellerTurningAngle; full steer with 20 degrees
 		// gives about 0.94 forward and 0.34 sideways.
 		Vector3 propellerVector = (transform.forward * Mathf.Cos (angleRadians) - transform.right * Mathf.Sin(angleRadians));
 
-        float forceMultiplayer = 1;
-
-		rigidbody.AddForceAtPosition(propellerVector * engineForce * motor * 0.25f * forceMultiplayer, _propellerPosition);
+		rigidbody.AddForceAtPosition(propellerVector * engineForce * motor * 0.25f, propellerPosition);
 
         if (engineSpume != null)
         {
@@ -143,13 +140,13 @@ public class BoatControl : MonoBehaviour {
 		Vector3 localVelocity = transform.InverseTransformDirection(rigidbody.velocity);
 		Vector3 localDrag = -Vector3.Scale(localVelocity, drag);
 		
-		// dd is how far the hull reaches below its centre given its pitch and roll, so water drag
-		// acts near the submerged bottom.
-		float dd = Mathf.Abs(transform.forward.y) * size.z * 0.5f + Mathf.Abs(transform.up.y) * size.y * 0.5f;
-		Vector3 dragPosition = new Vector3(transform.position.x, surface - dd, transform.position.z);
-		// Drag grows with speed squared, and with k the multiplier rises from 1 out of water to
-		// waterDragFactor fully submerged.
-		rigidbody.AddForceAtPosition(transform.TransformDirection(localDrag) * rigidbody.velocity.magnitude * (1f + k*(waterSurface.waterDragFactor - 1)), dragPosition);
+		// hullDepth is how far the hull reaches below its centre given its pitch and roll, so water
+		// drag acts near the submerged bottom.
+		float hullDepth = Mathf.Abs(transform.forward.y) * size.z * 0.5f + Mathf.Abs(transform.up.y) * size.y * 0.5f;
+		Vector3 dragPosition = new Vector3(transform.position.x, surface - hullDepth, transform.position.z);
+		// Drag grows with speed squared, and with submergedFraction the multiplier rises from 1 out of
+		// water to waterDragFactor fully submerged.
+		rigidbody.AddForceAtPosition(transform.TransformDirection(localDrag) * rigidbody.velocity.magnitude * (1f + submergedFraction*(waterSurface.waterDragFactor - 1)), dragPosition);
 
 		// mimic basic air drag
 		rigidbody.AddForce(transform.TransformDirection(localDrag) * 500);

@@ -12,7 +12,7 @@ public class BoatManager : SingletonBehaviour<BoatManager> {
 
     public List<Transform> checkpoints = new List<Transform>();
 
-    private Vector3 temporaryVector;
+    private Vector3 spawnPosition;
     private int checkpointIdx;
     public bool canPark;
 
@@ -20,19 +20,18 @@ public class BoatManager : SingletonBehaviour<BoatManager> {
     {
         if (spawnArea == null)
         {
-            GameObject s0 = GameObject.FindGameObjectWithTag("SpawnArea");
-            spawnArea = s0.transform;
+            spawnArea = GameObject.FindGameObjectWithTag("SpawnArea").transform;
         }
 
         checkpointIdx = 0;
 
         if (!currentBoat)
         {
-            temporaryVector = spawnArea.position;
+            spawnPosition = spawnArea.position;
             // The prefab's own y is added so the boat spawns at its designed height above the
             // spawn area.
-            temporaryVector.y += boats[GameManager.instance.selectedCar].transform.position.y;
-            GameObject newBoat = Instantiate(boats[GameManager.instance.selectedCar], temporaryVector, spawnArea.rotation) as GameObject;
+            spawnPosition.y += boats[GameManager.instance.selectedCar].transform.position.y;
+            GameObject newBoat = Instantiate(boats[GameManager.instance.selectedCar], spawnPosition, spawnArea.rotation) as GameObject;
             currentBoat = newBoat.GetComponent<BoatControl>();
         }
 

@@ -25,7 +25,7 @@ public class CamSmoothFollow : MonoBehaviour
     public bool topCarCamera;
     public bool autoRotate;
 
-	private Vector3 tmp_vec;
+	private Vector3 cameraPosition;
 	private RaycastHit[] hits;
 	private RaycastHit hit;
     private Vector3 rayDirection;
@@ -198,7 +198,7 @@ public class CamSmoothFollow : MonoBehaviour
             {
 
                 // Calculate the current rotation angles
-                float wantedRotationAngle = transform.eulerAngles.y;
+                float currentRotationAngle = transform.eulerAngles.y;
                 
                 float wantedHeight = target.position.y + height;
 
@@ -206,23 +206,23 @@ public class CamSmoothFollow : MonoBehaviour
                 {
                     // Auto and top views follow the boat heading; otherwise the angle comes from
                     // touch camera rotation.
-                    this.wantedRotationAngle = target.eulerAngles.y;
+                    wantedRotationAngle = target.eulerAngles.y;
                 }
                 else
                 {
-                    this.wantedRotationAngle = TouchSteering.instance.cameraRotation;
+                    wantedRotationAngle = TouchSteering.instance.cameraRotation;
                 }
 
                 float currentHeight = transform.position.y;
 
                 // Damp the rotation around the y-axis
-                wantedRotationAngle = Mathf.LerpAngle(wantedRotationAngle, this.wantedRotationAngle, rotationDamping * Time.deltaTime);
+                currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 
                 // Damp the height
                 currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
                 // Convert the angle into a rotation
-                Quaternion currentRotation = Quaternion.Euler(0, wantedRotationAngle, 0);
+                Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 
                 //top camera
                 if (topCarCamera)
@@ -230,7 +230,7 @@ public class CamSmoothFollow : MonoBehaviour
                     // Top view sits 15 units above, looking straight down and turned with the
                     // heading.
                     transform.position = target.position + Vector3.up * 15;
-                    transform.rotation = Quaternion.Euler(90, wantedRotationAngle, 0);
+                    transform.rotation = Quaternion.Euler(90, currentRotationAngle, 0);
                 }
                 else
                 {
@@ -239,11 +239,11 @@ public class CamSmoothFollow : MonoBehaviour
                     transform.position -= currentRotation * Vector3.forward * distance;
 
                     // Set the height of the camera
-                    tmp_vec.x = transform.position.x;
-                    tmp_vec.y = currentHeight;
-                    tmp_vec.z = transform.position.z;
+                    cameraPosition.x = transform.position.x;
+                    cameraPosition.y = currentHeight;
+                    cameraPosition.z = transform.position.z;
 
-                    transform.position = tmp_vec;
+                    transform.position = cameraPosition;
                 }
 
                 if (!topCarCamera)
